@@ -1,0 +1,24 @@
+using UnityEngine;
+using System.Collections;
+
+[System.Serializable()]
+public class SceneLoad : MonoBehaviour 
+{
+	public int time;
+	
+	public string sceneName;
+	
+	public new void Start () 
+	{
+		
+		StartCoroutine(LoadScene(sceneName, time));
+		
+	}
+	
+	public new IEnumerator LoadScene(string sceneName, int time) 
+	{
+       // Waits the set number of seconds, then replaces the scene by name.
+       yield return new WaitForSeconds(time);
+       Application.LoadLevel(sceneName);
+	}
+}
