@@ -1,0 +1,7 @@
+using UnityEngine;
+
+[System.Serializable]
+// a path node: PathSmoothing and DebugDraw read its position
+public class Node {
+	public Vector3 pos;
+}

@@ -1,3 +1,0 @@
-using UnityEngine;
-
-public enum _Orientation { XZ, XY }
