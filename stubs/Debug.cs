@@ -21,6 +21,5 @@ namespace UnityEngine
 
 		public static void SetInt(string key, int value) { prefs[key] = value; }
 		public static void SetString(string key, string value) { prefs[key] = value; }
-		public static int GetInt(string key) { return prefs.TryGetValue(key, out object value) ? (int)value : 0; }
 	}
 }

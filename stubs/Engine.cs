@@ -66,7 +66,7 @@ namespace UnityEngine
 	{
 		public GameObject gameObject;
 
-		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
+		public override string name { get { return gameObject.name; } }
 		public string tag { get { return gameObject.tag; } }
 		public Transform transform { get { return gameObject.transform; } }
 		public GUITexture guiTexture { get { return gameObject.GetComponent<GUITexture>(); } }

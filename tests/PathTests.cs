@@ -1,6 +1,3 @@
-using System;
-using System.IO;
-using System.Linq;
 using UnityEngine;
 using Array = UnityScript.Lang.Array;
 using Xunit;
@@ -86,12 +83,7 @@ public class PathTests
 	[Fact]
 	public void PathPointSquareDrawsASquareAPointFromGreenToRed()
 	{
-		StringWriter output = new StringWriter();
-		Console.SetOut(output);
-		DebugDraw.PathPointSquare(Path(0, 0, 4, 0), 2, 1);
-		Console.SetOut(new StreamWriter(Console.OpenStandardOutput()) { AutoFlush = true });
-
-		string[] lines = output.ToString().Trim().Split('\n');
+		string[] lines = GameTests.Output(() => DebugDraw.PathPointSquare(Path(0, 0, 4, 0), 2, 1)).Trim().Split('\n');
 		Assert.Equal(8, lines.Length);
 		Assert.Equal("DrawLine (1, 0, -1) (1, 0, 1) RGBA(0.5, 0.5, 0, 1) 1s", lines[0].Trim());
 		Assert.Equal("DrawLine (3, 0, 1) (5, 0, 1) RGBA(1, 0, 0, 1) 1s", lines[7].Trim());
