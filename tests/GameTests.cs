@@ -204,6 +204,15 @@ public class GameTests
 	}
 
 	[Fact]
+	public void NextAfterAWinOpensTheNextLevelAndTheMenuShowsTheWin()
+	{
+		Do("load level_1", "wait 0.1", "stay Truck WinPoint", "wait 0.1", "click Next");
+		Assert.Equal("level_2", Application.loadedLevelName);
+		Do("load levelselection", "wait 0.1");
+		Assert.Equal(("BotonLevel2", "Stars_3"), (Texture("Level2"), Texture("Level1Stars")));
+	}
+
+	[Fact]
 	public void RetryReplaysTheLevelAndMenuOpensTheMenu()
 	{
 		Do("load level_2", "wait 0.1", "hit Truck Wall", "wait 0.1", "click Retry");

@@ -27,9 +27,10 @@ public class BotonesResultado : MonoBehaviour {
 				if(tipoBoton == Boton.siguiente)
 				{
 					LevelManager.gameEnded = false;
-					// This button only stores "load" in PlayerPrefs; it does not load a level
-					// itself.
+					// Opens the next level through the loading scene, as the menu's level buttons do.
 					PlayerPrefs.SetString("levelstatus", "load");
+					GameManager.levelToLoad = "level_" + LevelManager.nextLevel;
+					Application.LoadLevel("loading");
 				}
 			}	
 		}
@@ -48,6 +49,8 @@ public class BotonesResultado : MonoBehaviour {
 			{
 				LevelManager.gameEnded = false;
 				PlayerPrefs.SetString("levelstatus", "load");
+				GameManager.levelToLoad = "level_" + LevelManager.nextLevel;
+				Application.LoadLevel("loading");
 			}
 	}
 	}

@@ -59,6 +59,9 @@ public class LevelManager : MonoBehaviour
 		// a number makes Parse throw.
 		int nivelActual = int.Parse(LevelId(Application.loadedLevelName));
 		nextLevel = nivelActual + 1;
+		// The menu reads the levels from 1, so level N is index N-1 and the next one index N.
+		if( nivelActual < GameManager.levels.Length )
+			GameManager.levels[nivelActual] = "unlocked";
 
         gameEnded = true;
         // Saves the seconds used: starting at 30 with 12 left stores 18.
@@ -73,6 +76,7 @@ public class LevelManager : MonoBehaviour
 			resultLabel.text = "Excellent!";
 
             PlayerPrefs.SetInt("state", 3);
+            GameManager.levelStars[nivelActual - 1] = "3";
 		}
 		else if( time >= timeFor2Stars )
 		{			
@@ -81,6 +85,7 @@ public class LevelManager : MonoBehaviour
 			resultLabel.text = "Good job!";
 
             PlayerPrefs.SetInt("state", 2);
+            GameManager.levelStars[nivelActual - 1] = "2";
 		}
 		else
 		{			
@@ -89,6 +94,7 @@ public class LevelManager : MonoBehaviour
 			resultLabel.text = "Could be better...";
 
             PlayerPrefs.SetInt("state", 1);
+            GameManager.levelStars[nivelActual - 1] = "1";
 		}
 	}
 	
