@@ -168,6 +168,7 @@ namespace UnityEngine
 				Console.WriteLine("Error: Level '" + name + "' couldn't be loaded because it has not been added to the build settings.");
 				return;
 			}
+			foreach (MonoBehaviour script in Scripts().Where(s => s.awake)) Send(script, "OnDestroy");
 			scene.Clear();
 			invokes.Clear();
 			routines.Clear();

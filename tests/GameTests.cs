@@ -197,8 +197,8 @@ public class GameTests
 		Assert.False(LevelManager.gameEnded);
 		Do("hit Truck Wall");
 		Assert.Equal(("Crash", "Oh no, you have crashed!"), (Get<AudioSource>("Truck").played.name, Text("ResultLabel")));
-		Do("wait 0.1");
-		Assert.Equal((true, false, false), (Shown("Results"), Shown("Next"), Shown("Leaderboard")));
+		Do("wait 31");
+		Assert.Equal((true, false, false, "Oh no, you have crashed!"), (Shown("Results"), Shown("Next"), Shown("Leaderboard"), Text("ResultLabel")));
 		Do("load level_2", "wait 0.1", "hit Acoplado Wall");
 		Assert.Equal(("TrailerCrash", true), (Get<AudioSource>("Acoplado").played.name, LevelManager.gameEnded));
 	}
@@ -224,11 +224,15 @@ public class GameTests
 	[Fact]
 	public void TheTruckOnTheSensorRaisesTheBarrierUntilTheLevelEnds()
 	{
-		Do("load level_2", "wait 0.1", "hit BarrierSensor Acoplado", "wait 0.1");
+		Do("load level_2");
+		Barrier second = new GameObject("Barrier").AddComponent<Barrier>();
+		second.barrierTube = new GameObject("BarrierTube");
+		Animation secondTube = second.barrierTube.AddComponent<Animation>();
+		Do("wait 0.1", "hit BarrierSensor Acoplado", "wait 0.1");
 		Animation tube = Get<Animation>("BarrierTube");
 		Assert.Null(tube.playing);
 		Do("hit BarrierSensor Truck", "wait 0.1");
-		Assert.Equal("BarrierUp", tube.playing);
+		Assert.Equal(("BarrierUp", "BarrierUp"), (tube.playing, secondTube.playing));
 		Assert.Throws<ArgumentException>(() => Host.Find("BarrierSensor"));
 		Do("hit Truck Wall", "wait 0.1");
 		Assert.Null(tube.playing);

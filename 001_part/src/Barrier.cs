@@ -11,13 +11,13 @@ public class Barrier : MonoBehaviour
     
     public virtual void Start()
     {
-        
+        gameStatu = false;
     }
     
     public virtual void Update()
     {
-        // Raising clears the shared static flag, so every Barrier whose getGameStatu is false
-        // fires BarrierUp only on the frame it sees true.
+        // The shared flag stays set until a level starts again; each Barrier whose getGameStatu is
+        // false raises once when it sees it, and then marks itself raised.
         if(!getGameStatu && gameStatu)
             BarrierUp();
             
@@ -33,7 +33,7 @@ public class Barrier : MonoBehaviour
     public virtual void BarrierUp()
     {
         barrierTube.animation.Play("BarrierUp");
-        gameStatu = false;
+        getGameStatu = true;
     }
     
     public virtual void BarrierDown()

@@ -118,6 +118,7 @@ public class LevelManager : MonoBehaviour
 	
 	public void GameOver(string reason)
 	{	
+		StopClock();
 		resultLabel.text = reason;
 		
 		GUIGameControls.SetActive(false);

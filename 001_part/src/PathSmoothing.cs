@@ -124,14 +124,14 @@ using UnityScript.Lang;
 		p0.Add(p[0]);	// add first point
 		
 		float dist12 = Vector3.Distance((Vector3)p[0], (Vector3)p[1]);
-		// For example, with gridSize 1 and a first segment 5 long, points 2 and then 1 unit along
+		// For example, with gridSize 1 and a first segment 5 long, points 1 and then 2 units along
 		// it are inserted after the start.
 		if (dist12 > gridSize*2) {
 			p2 = (Vector3)p[1];
 			p1 = (Vector3)p[0];
 			Vector3 dir = (p2-p1).normalized;
-			p0.Add(p1 + (dir * gridSize *2));
 			p0.Add(p1 + (dir * gridSize *1));
+			p0.Add(p1 + (dir * gridSize *2));
 		}
 		
 		float dist23;

@@ -17,6 +17,13 @@ public class RateMePluginExample : MonoBehaviour
 		RateMe.askToRate(APP_ID, "Rate this app!", "If you enjoy it, rate it!", "Rate", "Remind Me Later", "Don't ask again");
 	}
 
+	private void OnDestroy()
+	{
+		RateMeListener.OnRateClickedEvent -= OnRateClicked;
+		RateMeListener.OnRemindMeClickedEvent -= OnRemindMeClicked;
+		RateMeListener.OnCancelClickedEvent -= OnCancelClicked;
+	}
+
 	private void OnRateClicked()
 	{
 		Debug.Log("RateMePluginExample - Rate button clicked");
