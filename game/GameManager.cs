@@ -8,7 +8,7 @@ public class GameManager : MonoBehaviour
 	public static  string[] levels = new string[] { "unlocked", "locked"};
 	public static  string[] levelStars = new string[] { "0", "0"};
 
-	public new void Start()
+	public void Start()
 	{
 		totalLevels = levels.Length;
 	}
@@ -17,12 +17,12 @@ public class GameManager : MonoBehaviour
 	/// Levels are numbered from 1, so level N reads index N-1; 0 or a number past the array length
 	/// throws.
 	/// </summary>
-	public new string EstadoNivel(int level)
+	public string EstadoNivel(int level)
 	{
 		return levels[level -1];
 	}
 
-	public new string EstrellasNivel(int level)
+	public string EstrellasNivel(int level)
 	{
 		return levelStars[level - 1];
 	}

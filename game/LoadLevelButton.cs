@@ -11,7 +11,7 @@ public class LoadLevelButton : MonoBehaviour
 	
 	private GUITexture levelStars;
 	
-	public new void Start()
+	public void Start()
 	{
 		// The menu needs an object tagged GameManager that holds a GameManager component.
 		gameManagerScript  = GameObject.FindWithTag("GameManager").GetComponent("GameManager") as GameManager;
@@ -39,7 +39,7 @@ public class LoadLevelButton : MonoBehaviour
 		}
 	}
 		
-	public new void Update () 
+	public void Update () 
 	{
 		if (Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer) 
 		{
@@ -63,7 +63,7 @@ public class LoadLevelButton : MonoBehaviour
 
 	}
 	
-	public new void CargarNivel(string levelToLoad)
+	public void CargarNivel(string levelToLoad)
 	{
 		// Level 2 becomes "level_2"; the loading scene then opens it.
 		string levelName = "level_" + levelToLoad;

@@ -16,12 +16,12 @@ public class PalancaCambios : MonoBehaviour
     public GameObject ileritut;
 
 	
-	public new void Start () 
+	public void Start () 
 	{
 		
 	}
 	
-	public new void Update () 
+	public void Update () 
 	{
 		 if (Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer) 
 		 {

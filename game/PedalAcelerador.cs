@@ -11,7 +11,7 @@ public class PedalAcelerador : MonoBehaviour
 
     public static bool statusHizlanma = false;
 	
-	public new void Update () 
+	public void Update () 
 	{
 		// The value is reset every frame, so it stays 1 only while a touch, a click or W holds the
 		// pedal.

@@ -11,7 +11,7 @@ public class PedalFreno : MonoBehaviour
 
     public static bool statusBreake;
 	
-	public new void Update () 
+	public void Update () 
 	{
 		// The value is reset every frame, so it stays 1 only while a touch, a click or S holds the
 		// pedal.

@@ -25,12 +25,12 @@ public class RotableGui : MonoBehaviour
 
     public string trabado = string.Empty;
 	
-	public new void Start()
+	public void Start()
 	{
 		UpdateSettings();
 	}
 	
-	public new void UpdateSettings()
+	public void UpdateSettings()
 	{
 
 		Vector2 screenpoint = new Vector2(0, 0);
@@ -64,7 +64,7 @@ public class RotableGui : MonoBehaviour
 		
 	}
 	
-	public new void OnGUI()
+	public void OnGUI()
 	{
         float prevAngle = angle;
         // Negated because the wheel's angle and the drawing rotation run in opposite directions.

@@ -8,14 +8,14 @@ public class SceneLoad : MonoBehaviour
 	
 	public string sceneName;
 	
-	public new void Start () 
+	public void Start () 
 	{
 		
 		StartCoroutine(LoadScene(sceneName, time));
 		
 	}
 	
-	public new IEnumerator LoadScene(string sceneName, int time) 
+	public IEnumerator LoadScene(string sceneName, int time) 
 	{
        // Waits the set number of seconds, then replaces the scene by name.
        yield return new WaitForSeconds(time);

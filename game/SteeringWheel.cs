@@ -15,7 +15,7 @@ public class SteeringWheel : MonoBehaviour
 		pivotPoint = new Vector2(160, 160);
 	}
 	
-	public new void Update () 
+	public void Update () 
 	{
 
         // With no lock the angle eases back to 0. A lock sets it near ±180: with a step of 0.032,

@@ -7,13 +7,13 @@ public class Trailer : MonoBehaviour
 
     public AudioClip CrashSound;
 
-    public new void Start()
+    public void Start()
     {
         // Needs an object tagged LevelManager that holds a LevelManager component.
         levelManager = GameObject.FindGameObjectWithTag("LevelManager").GetComponent(typeof(LevelManager)) as LevelManager;
     }
 
-    public new void OnCollisionEnter(Collision collision)    
+    public void OnCollisionEnter(Collision collision)    
     {
         // Hits on Ground or Acoplado are ignored. The gameEnded check stops later hits from
         // repeating the sound and the game over.
