@@ -26,7 +26,7 @@ public static class Example
 			path.Add(new Vector3(c[0], c[1], c[2]));
 		}
 
-		System.Console.WriteLine("Key nodes: " + string.Join(" ", PathSmoothing.GetKeyNodes1(path).ToArray()));
+		System.Console.WriteLine("Key nodes: " + string.Join(" ", PathSmoothing.GetKeyNodes(path).ToArray()));
 		Array smoothed = PathSmoothing.SmoothPath(new Array(path), method);
 		System.Console.WriteLine("Smoothed (" + method + "): " + string.Join(" ", smoothed.ToArray()));
 		DebugDraw.PathPointSquare(smoothed, generator.gridSize, 1);

@@ -21,7 +21,7 @@ using UnityScript.Lang;
 	/// Keeps the interior points where the heading changes, plus the last point. The first point is
 	/// never added, and p must hold at least one point.
 	/// </summary>
-	public static Array GetKeyNodes1 (Array p) {
+	public static Array GetKeyNodes (Array p) {
 		Array keyNodeList = new Array();
 
 		for (int x = 1; x < p.length-1; x++) {
@@ -70,27 +70,26 @@ using UnityScript.Lang;
 				
 				// go over the 'p1->p3' segment and check every (gridSize*2) step for walkable areas (big help for non-perfectly-aligned colliders)
 
-				int halfSize = (int)Mathf.Max(1, Mathf.Ceil(Vector3.Distance(p1,p3) / (gridSize*2) ));	// (ceilings) number of times the path should be splitted
+				int steps = (int)Mathf.Max(1, Mathf.Ceil(Vector3.Distance(p1,p3) / (gridSize*2) ));	// (ceilings) number of times the path should be splitted
 				// loop over the path and if all (steps) are within walkable area then it's fine
-				bool isWalkable = false;
+				bool offWalkableArea = false;
 				// Samples start at p1 and stop short of p3. For example, a distance of 10 with
 				// gridSize 1 gives 5 samples at 0, 0.2, 0.4, 0.6 and 0.8 of the way.
-				for (int x = 0; x < halfSize; x++) {
-					Vector3 point = p1 + ((p3-p1) * (x / (float)halfSize) );
-					// Despite its name, isWalkable is set when a sample lies outside the walkable
-					// area, and that keeps the middle point. On other graph types only the sphere
-					// cast decides.
+				for (int x = 0; x < steps; x++) {
+					Vector3 point = p1 + ((p3-p1) * (x / (float)steps) );
+					// A sample outside the walkable area keeps the middle point. On other graph types
+					// only the sphere cast decides.
 					if (NodeGeneratorJS.GetGraphType() == _GraphType.Grid && !PathFinderJS.IsWithinWalkableArea(point)) {
-						isWalkable = true;
+						offWalkableArea = true;
 						break;
 					}
 					else if (NodeGeneratorJS.GetGraphType() == _GraphType.AGrid && !PathFinderJS.IsWithinWalkableAreaA(point)) {
-						isWalkable = true;
+						offWalkableArea = true;
 						break;
 					}
 				}
 				
-				if (!isWalkable) p.RemoveAt(i+1);	// fine so we remove the point between p1 & p3
+				if (!offWalkableArea) p.RemoveAt(i+1);	// fine so we remove the point between p1 & p3
 				else lost = true;	// nope: go back
 				
 			} else {

@@ -76,7 +76,7 @@ public class PathTests
 	[Fact]
 	public void KeyNodesAreTheTurnsAndTheEnd()
 	{
-		Array keys = PathSmoothing.GetKeyNodes1(Path(0, 0, 1, 0, 2, 0, 2, 1, 2, 2));
+		Array keys = PathSmoothing.GetKeyNodes(Path(0, 0, 1, 0, 2, 0, 2, 1, 2, 2));
 		Assert.Equal(new object[] { new Vector3(2, 0, 0), new Vector3(2, 0, 2) }, keys.ToArray());
 	}
 
