@@ -40,9 +40,4 @@ public class Barrier : MonoBehaviour
     {
         barrierTube.animation.Play("BarrierDown");
     }
-    
-    public virtual void Main()
-    {
-        
-    }
 }

@@ -11,11 +11,9 @@ public class CameraControl : MonoBehaviour {
 	public void Update(){
 		// The button is reset to faint every frame and brightened only while pressed, so releasing
 		// it drops the highlight at once.
-		float alpha = 0.2f;
-		
-		Color c = guiTexture.color;
-        c.a = alpha;
-        guiTexture.color = c;
+		Color idleColor = guiTexture.color;
+        idleColor.a = 0.2f;
+        guiTexture.color = idleColor;
         
 			if ( Application.platform == RuntimePlatform.Android ||
 				Application.platform == RuntimePlatform.IPhonePlayer)	
@@ -27,10 +25,9 @@ public class CameraControl : MonoBehaviour {
 					if(guiTexture.HitTest(touch.position))
 					{
 					
-					    float _alpha = 0.35f;
-				        Color _c = guiTexture.color;
-				        _c.a = _alpha;
-				        guiTexture.color = _c;
+				        Color pressedColor = guiTexture.color;
+				        pressedColor.a = 0.35f;
+				        guiTexture.color = pressedColor;
 					
 						if(direction == Directions.izquierda){
 						cameraTarget.Rotate(0, (90 * Time.deltaTime), 0);
@@ -50,10 +47,9 @@ public class CameraControl : MonoBehaviour {
 		else if (Input.GetMouseButton(0) && guiTexture.HitTest(Input.mousePosition))
 		{
 		
-				float _alpha2 = 0.35f;
-				Color _c2 = guiTexture.color;
-				_c2.a = _alpha2;
-				guiTexture.color = _c2;
+				Color pressedColor = guiTexture.color;
+				pressedColor.a = 0.35f;
+				guiTexture.color = pressedColor;
 			
 				if(direction == Directions.izquierda){
 					cameraTarget.Rotate(0, (90 * Time.deltaTime), 0);

@@ -150,7 +150,7 @@ public class LevelManager : MonoBehaviour
 	public string LevelId(string name)
 	{
 		// Splits on the underscore character; a name without one makes the index throw.
-		string[] tokens = name.Split("_"[0]);
+		string[] tokens = name.Split('_');
 		return tokens[1];
 	}
 }

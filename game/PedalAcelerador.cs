@@ -18,10 +18,8 @@ public class PedalAcelerador : MonoBehaviour
 		forward = 0;
 
 		// The pedal is dimmed to its idle alpha first; a press raises it to 0.35 for that frame.
-		float idleTranspColor = 0.2f;
-		
 		Color idleColor = guiTexture.color;
-		idleColor.a = idleTranspColor;
+		idleColor.a = 0.2f;
 		guiTexture.color = idleColor;
 		
 		 if (Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer) 
@@ -41,10 +39,8 @@ public class PedalAcelerador : MonoBehaviour
 
 
 
-					float transpColor = 0.35f;
-					
 					Color ptColor = guiTexture.color;
-					ptColor.a = transpColor;
+					ptColor.a = 0.35f;
 					guiTexture.color = ptColor;
 					
 					forward = 1;
@@ -64,10 +60,8 @@ public class PedalAcelerador : MonoBehaviour
                     statusHizlanma = true;
                 }
 
-				float transpColor = 0.35f;
-				
 				Color ptColor = guiTexture.color;
-				ptColor.a = transpColor;
+				ptColor.a = 0.35f;
 				guiTexture.color = ptColor;
 				
 				forward = 1;
@@ -82,10 +76,8 @@ public class PedalAcelerador : MonoBehaviour
                     frentut.SetActive(true);
                     statusHizlanma = true;
                 }
-				float transpColor = 0.35f;
-				
 				Color ptColor = guiTexture.color;
-				ptColor.a = transpColor;
+				ptColor.a = 0.35f;
 				guiTexture.color = ptColor;
 				
                 forward = 1;

@@ -17,10 +17,8 @@ public class PedalFreno : MonoBehaviour
 		// pedal.
 		brake = 0;
 
-		float idleTranspColor = 0.2f;
-		
 		Color idleColor = guiTexture.color;
-		idleColor.a = idleTranspColor;
+		idleColor.a = 0.2f;
 		guiTexture.color = idleColor;
 		
 		 if (Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer) 
@@ -29,10 +27,8 @@ public class PedalFreno : MonoBehaviour
 	    	{
 				if (guiTexture.HitTest(touch.position) )
 				{
-					float transpColor = 0.35f;
-					
 					Color ptColor = guiTexture.color;
-					ptColor.a = transpColor;
+					ptColor.a = 0.35f;
 					guiTexture.color = ptColor;
 					
 					brake = 1;
@@ -52,10 +48,8 @@ public class PedalFreno : MonoBehaviour
 		{		
 			if (Input.GetMouseButton(0) && guiTexture.HitTest( Input.mousePosition )) 
 			{  
-				float transpColor = 0.35f;
-				
 				Color ptColor = guiTexture.color;
-				ptColor.a = transpColor;
+				ptColor.a = 0.35f;
 				guiTexture.color = ptColor;
 				
 				brake = 1;
@@ -77,10 +71,8 @@ public class PedalFreno : MonoBehaviour
                     ileritut.SetActive(true);
                     statusBreake = true;
                 }
-				float transpColor = 0.35f;
-				
 				Color ptColor = guiTexture.color;
-				ptColor.a = transpColor;
+				ptColor.a = 0.35f;
 				guiTexture.color = ptColor;
 				
                 brake = 1;

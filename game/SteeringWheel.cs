@@ -32,14 +32,14 @@ public class SteeringWheel : MonoBehaviour
 		 {	
 			 foreach (Touch touch in Input.touches)
 	    		{		
-					// Only touches inside the 0–280 box steer. Left of x 160 the angle is
+					// Only touches inside the 0–280 box steer. Left of the pivot the angle is
 					// negative, and Vector2.Angle gives 0 to 180.
 					if(touch.phase == TouchPhase.Stationary || touch.phase == TouchPhase.Moved)
 	    			if(!(touch.position.x <= 0))
 					if(!(touch.position.x >= 280))
 					if(!(touch.position.y <= 0))
 					if(!(touch.position.y >= 280))
-					if(!(touch.position.x >= 160))
+					if(!(touch.position.x >= pivotPoint.x))
 						angle = -Vector2.Angle(new Vector2(0,1), touch.position - pivotPoint);	
 					else	
 						angle =  Vector2.Angle(new Vector2(0,1), touch.position - pivotPoint);	
@@ -53,7 +53,7 @@ public class SteeringWheel : MonoBehaviour
 			if(!(Input.mousePosition.x >= 280))
 			if(!(Input.mousePosition.y <= 0))
 			if(!(Input.mousePosition.y >= 280))
-			if(!(Input.mousePosition.x >= 160))
+			if(!(Input.mousePosition.x >= pivotPoint.x))
 				angle = -Vector2.Angle(new Vector2(0,1), Input.mousePosition - (Vector3)pivotPoint);
 			else
 				angle = Vector2.Angle(new Vector2(0,1), Input.mousePosition - (Vector3)pivotPoint);
