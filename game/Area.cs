@@ -5,11 +5,11 @@ public class Area {
 	public float startX, startZ, widthX, widthZ;
 	
 	/// <summary>
-	/// sy is stored as startZ. The area lies in the X–Z plane.
+	/// The area lies in the X–Z plane.
 	/// </summary>
-	public Area (float sx, float sy, float wx, float wz) {	// constructor
+	public Area (float sx, float sz, float wx, float wz) {	// constructor
 		startX = sx;
-		startZ = sy;
+		startZ = sz;
 		widthX = wx;
 		widthZ = wz;
 	}
